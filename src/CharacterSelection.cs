@@ -75,7 +75,7 @@ public class CharacterSelection : MonoBehaviour
                 // Marks that the reward belongs to the character screen, so the reward handler can
                 // tell which item to unlock.
                 GameManager.Instance.SelectionFlag = true;
-                AdsCalling.Instance.ShowRewardBasedVideo();  ///baesd on which ad network is running
+                RALNELOR.Instance.ShowRewardBasedVideo();  ///baesd on which ad network is running
                 print("Showing rewarded video");
             }
             ///if unlocked

@@ -222,11 +222,11 @@ public class CleaningMainScript : MonoBehaviour
         if (GameManager.Instance.parts == 0 || GameManager.Instance.parts == 1)
         {
             GameManager.Instance.GirlParts++;
-            // At 3 the girl's part goes back to 0, though CameraBtn already resets her counter at
-            // 2.
+            // At 3 the girl's counter goes back to 0, as the boy's does at 4; CameraBtn already
+            // resets it at 2.
             if (GameManager.Instance.GirlParts == 3)
             {
-                GameManager.Instance.parts = 0;
+                GameManager.Instance.GirlParts = 0;
             }
             MaskOBJ.SetActive(true);
             // Masks and colliders are searched again each time, because each body part has its own

@@ -137,8 +137,7 @@ public class GameManager {
 		}
 	}
 	/// <summary>
-	/// Writes "NoAds", while RALNELOR checks "HideAds", so this key alone does not affect the startup
-	/// banner.
+	/// Writes "NoAds", which every scene and RALNELOR's startup banner check.
 	/// </summary>
 	public void BoughtNoAds()
 	{

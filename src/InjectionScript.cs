@@ -26,13 +26,14 @@ public class InjectionScript : MonoBehaviour
     
     void OnMouseDown()
     {
-        // The point is shown on every press; only mouse up checks IsDone, so a press after
-        // completion shows it again.
-        InjectionPoint.SetActive(true);
-        iTween.ScaleTo(gameObject, iTween.Hash("x", 0.9f, "y", 0.9f, "time", .5f, "easetype", iTween.EaseType.linear));
-        iTween.RotateTo(gameObject, iTween.Hash("z", -75f, "time", .5f, "easetype", iTween.EaseType.linear));
-        ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
-        Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
+        if (!IsDone)
+        {
+            InjectionPoint.SetActive(true);
+            iTween.ScaleTo(gameObject, iTween.Hash("x", 0.9f, "y", 0.9f, "time", .5f, "easetype", iTween.EaseType.linear));
+            iTween.RotateTo(gameObject, iTween.Hash("z", -75f, "time", .5f, "easetype", iTween.EaseType.linear));
+            ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+            Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
+        }
     }
 
     void OnMouseUp()

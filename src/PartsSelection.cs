@@ -109,7 +109,7 @@ public class PartsSelection : MonoBehaviour
         if (Body_PN == 6 && rev_Vdo_Arm.activeInHierarchy)
         {
             GameManager.Instance.ArmBodyFlag = true;
-            AdsCalling.Instance.ShowRewardBasedVideo();
+            RALNELOR.Instance.ShowRewardBasedVideo();
         }
         ///for unlocked items 
         else
@@ -133,7 +133,7 @@ public class PartsSelection : MonoBehaviour
         if (Body_PN == 4 && rev_Vdo_Back.activeInHierarchy)
         {
             GameManager.Instance.BackBodyFlag = true;
-            AdsCalling.Instance.ShowRewardBasedVideo();
+            RALNELOR.Instance.ShowRewardBasedVideo();
         }
         ///for unlocked items 
         else

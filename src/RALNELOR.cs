@@ -167,9 +167,9 @@ public class RALNELOR : MonoBehaviour
         this.RequestCrossPromo();
         this.RequestRewardBasedVideo();
 
-        // A stored HideAds value of 1 suppresses the startup banner. Other callers can still
-        // request one through ShowBanner.
-        if (showBannerOnStart && PlayerPrefs.GetInt("HideAds") != 1)
+        // A stored NoAds value of 1 (the No Ads purchase) suppresses the startup banner. Other
+        // callers can still request one through ShowBanner.
+        if (showBannerOnStart && PlayerPrefs.GetInt("NoAds") != 1)
             this.RequestBanner();
     }
 
@@ -635,15 +635,10 @@ public class RALNELOR : MonoBehaviour
         if (isLog) print("HandleRewardBasedVideoOpened event received");
     }
 
-    /// <summary>
-    /// The reward is granted when playback starts, not in OnAdRewarded, with a 0.3 s delay through
-    /// Invoke. This means it is paid even if the player closes the video early.
-    /// </summary>
     public void HandleRewardBasedVideoStarted(object sender, EventArgs args)
     {
         if (isLog) print("HandleRewardBasedVideoStarted event received");
         isRV_Loaded = false;
-        Invoke("giveRewardToUser", 0.3f);
     }
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
@@ -654,7 +649,8 @@ public class RALNELOR : MonoBehaviour
     }
 
     /// <summary>
-    /// Only logs. The SDK's reward type and amount do not affect what the player gets.
+    /// The reward is granted here, when the video has been watched, with a 0.3 s delay through
+    /// Invoke. The SDK's reward type and amount do not affect what the player gets.
     /// </summary>
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
@@ -662,6 +658,7 @@ public class RALNELOR : MonoBehaviour
         double amount = args.Amount;
         if (isLog) print("Ad HandleRewardBasedVideoRewarded event received for "
                             + amount.ToString() + " Test Coins" + type);
+        Invoke("giveRewardToUser", 0.3f);
     }
 
     public void HandleRewardBasedVideoLeftApplication(object sender, EventArgs args)
@@ -847,4 +844,12 @@ public enum BannerType
     LEADERBOARD,
     MEDIUM_RECTANGLE,
     SMART_BANNER
+}
+
+public enum GameAccount
+{
+    PRILAREX,
+    NORBEVIO,
+    SYNELIO3D,
+    CYTAREN
 }
