@@ -60,7 +60,7 @@ namespace UnityEngine.Purchasing
 
     public class PurchaseEventArgs
     {
-        public Product purchasedProduct { get; internal set; }
+        public Product purchasedProduct { get; set; }
     }
 
     public class StandardPurchasingModule
