@@ -13,7 +13,14 @@ public static class Program
         string line;
         while (!Engine.quit && (line = Console.ReadLine()) != null)
         {
-            Host.Do(line);
+            try
+            {
+                Host.Do(line);
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine("[host] not a number in: " + line);
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api), with no ad network behind it. A load
 // succeeds while the device is online and fails with a message offline; its result arrives on the
-// next frame, as an SDK's callback would. Showing an ad prints it and raises its events at once.
+// next frame, as an SDK's callback would. Showing a loaded ad prints it and raises its events at
+// once.
 using System;
 using UnityEngine;
 
@@ -68,11 +69,14 @@ namespace GoogleMobileAds.Api
 
         public void Destroy() => destroyed = true;
 
-        protected void Open()
+        /// <summary>Shows the ad if one is loaded, as the SDK does; else nothing happens.</summary>
+        protected bool Open()
         {
+            if (!loaded) return false;
             loaded = false;
             Console.WriteLine("[ads] " + kind + " " + adUnitId + " shown");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
+            return true;
         }
 
         protected void Close() => OnAdClosed?.Invoke(this, EventArgs.Empty);
@@ -105,8 +109,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            Open();
-            Close();
+            if (Open()) Close();
         }
     }
 
@@ -130,7 +133,7 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            Open();
+            if (!Open()) return;
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             if (PlayerClosesEarly) Console.WriteLine("[ads] rewarded video closed early");
             else OnAdRewarded?.Invoke(this, new Reward { Type = "coins", Amount = 1 });
