@@ -11,11 +11,10 @@ public static class Scenes
         var menu = Obj("MainScript").AddComponent<MainMenu>();
         menu.StarParticles = Obj("StarParticles", active: false);
         menu.ExitMenu = Obj("ExitMenu", active: false);
-        menu.Store_Panel = Popup("Store_Panel", "FemaleCharacter", "GirlTattoos", "BoyTattoos", "NoAds");
-        foreach (Transform item in Children(menu.Store_Panel))
+        menu.Store_Panel = Popup("Store_Panel");
+        foreach (var item in new[] { "FemaleCharacter", "GirlTattoos", "BoyTattoos", "NoAds" })
         {
-            item.gameObject.SetActive(true);
-            Obj("Tick", item.gameObject, active: false);
+            Obj("Tick", Obj(item, menu.Store_Panel), active: false);
         }
         menu.Congrats_popup = Popup("Congrats_popup");
         Obj("StoreButtons").AddComponent<IAPModel>();
@@ -198,11 +197,6 @@ public static class Scenes
     {
         g.AddComponent<tk2dSprite>().color = new Color(1, 1, 1, alpha);
         return g;
-    }
-
-    static System.Collections.Generic.IEnumerable<Transform> Children(GameObject g)
-    {
-        for (int i = 0; i < g.transform.childCount; i++) yield return g.transform.GetChild(i);
     }
 
     /// <summary>A panel or popup that waits above the screen and slides down to show, with its
