@@ -48,6 +48,15 @@ public class CleaningMainScript : MonoBehaviour
         //since this is last scene so by default we load the selected body part
         Characters.transform.GetChild(GameManager.Instance.parts).gameObject.SetActive(true);
 
+        ////checking for bought tattoos
+        if (PlayerPrefs.GetInt("FTato") == 1)
+        {
+            UnlockGirltattoos();
+        }
+        if (PlayerPrefs.GetInt("MTato") == 1)
+        {
+            UnlockBoytattoos();
+        }
     }
 
     public void ClosePart()
@@ -76,6 +85,7 @@ public class CleaningMainScript : MonoBehaviour
         }
 
         TattooMachine.SetActive(true);
+        TattooMachine.GetComponent<TattooMachine>().count = 0;
         // Slides the tattoo machine to x -1.43 over 0.7 seconds.
         iTween.MoveTo(TattooMachine, iTween.Hash("x", -1.43f, "time", .7f, "easetype", iTween.EaseType.linear));
         PBar.transform.GetChild(0).gameObject.transform.localScale = new Vector3(1, 0, 1);

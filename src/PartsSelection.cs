@@ -39,10 +39,12 @@ public class PartsSelection : MonoBehaviour
         if (PlayerPrefs.GetInt("ArmP") == 1)
         {
             rev_Vdo_Arm.SetActive(false);
+            BoysParts.transform.GetChild(1).gameObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().enabled = true;
         }
         if (PlayerPrefs.GetInt("BackP") == 1)
         {
             rev_Vdo_Back.SetActive(false);
+            BoysParts.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<tk2dButton>().enabled = true;
         }
 
         /////body parts selection of girl and boy by default

@@ -7,9 +7,9 @@ using Xunit;
 public class CleaningTests
 {
     /// <summary>In the cleaning scene with the girl's part 1 or the first boy's part 2.</summary>
-    static Session InCleaningScene(bool girl = true)
+    static Session InCleaningScene(bool girl = true, System.Action beforeStart = null)
     {
-        var game = PartsTests.OnPartsScreen(girl ? 0 : 1);
+        var game = PartsTests.OnPartsScreen(girl ? 0 : 1, beforeStart);
         game.Do(girl ? "click PartsScript GirlArmFunc 1" : "click PartsScript BoyBodyFunc 2", "click PartsScript NextButtonAction");
         return game;
     }
@@ -102,6 +102,9 @@ public class CleaningTests
         Assert.True(Session.Shown("BoyTattooGrid"));
         Assert.False(Session.Shown("GirlTattooGrid"));
         Assert.Equal(1, GameManager.Instance.BoyParts);
+        game.Do("click TattooScript BoyTattoo 2", "wait 1");
+        Assert.True(Session.Shown("BoyTattoo2"));
+        Assert.Equal(-1.43f, At("TattooMachine").x, 2);
     }
 
     [Fact]
@@ -123,6 +126,16 @@ public class CleaningTests
     }
 
     [Fact]
+    public void TattoosBoughtBeforeAreOpenOnTheNextVisit()
+    {
+        var game = InCleaningScene(beforeStart: () => PlayerPrefs.SetInt("FTato", 1));
+        var said = game.Do("click TattooScript DesignTattoo", "click TattooScript GirlTattoo 7", "wait 1");
+        Assert.DoesNotContain("[store] purchase", said);
+        Assert.True(Session.Shown("GirlTattoo7"));
+        Assert.Equal(-1.43f, At("TattooMachine").x, 2);
+    }
+
+    [Fact]
     public void FiveEndPointsBringTheCameraButton()
     {
         var game = InCleaningScene();
@@ -136,6 +149,19 @@ public class CleaningTests
         Assert.False(GameManager.Instance.IsBar);
         foreach (Transform mask in new[] { 0, 2, 4, 6, 8 }.Select(i => Session.Get("Part1").transform.GetChild(i)))
             Assert.False(mask.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ANewTattooMidDrawingStartsTheEndPointsAgain()
+    {
+        var game = InCleaningScene();
+        game.Do("click TattooScript DesignTattoo", "click TattooScript GirlTattoo 1", "wait 1");
+        foreach (var x in new[] { -4, -2, 0 }) game.Do("drag TattooMachine " + x + " 0");
+        game.Do("click TattooScript GirlTattoo 2", "wait 1");
+        foreach (var x in new[] { -4, -2, 0, 2 }) game.Do("drag TattooMachine " + x + " 0");
+        Assert.False(Session.Shown("CameraButton"));
+        game.Do("drag TattooMachine 4 0");
+        Assert.True(Session.Shown("CameraButton"));
     }
 
     [Fact]

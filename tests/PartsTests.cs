@@ -78,6 +78,15 @@ public class PartsTests
     }
 
     [Fact]
+    public void SavedPartUnlocksCanBePressedOnTheNextVisit()
+    {
+        OnPartsScreen(1, () => { PlayerPrefs.SetInt("ArmP", 1); PlayerPrefs.SetInt("BackP", 1); });
+        Assert.False(Session.Shown("rev_Vdo_Arm") || Session.Shown("rev_Vdo_Back"));
+        Assert.True(Session.Get("4").GetComponent<tk2dButton>().enabled);
+        Assert.True(Session.Get("6").GetComponent<tk2dButton>().enabled);
+    }
+
+    [Fact]
     public void NoVideoLoadedShowsAdNotAvailableAndClearsBothPartFlags()
     {
         var game = OnPartsScreen(1, () => Application.internetReachability = NetworkReachability.NotReachable);
