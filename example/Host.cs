@@ -92,10 +92,13 @@ public static class Host
         }
     }
 
+    /// <summary>The object of that name, active or not, preferring an active one.</summary>
+    public static GameObject Named(string name) => Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+
     /// <summary>Prints the object, active or not, and its children, a line each.</summary>
     static void Show(string name)
     {
-        var target = Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).FirstOrDefault();
+        var target = Named(name);
         if (target == null) Console.WriteLine("[host] no object " + name);
         else Print(target.transform, "");
     }

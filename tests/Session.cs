@@ -46,8 +46,7 @@ public class Session
 
     public string Output => output.ToString();
 
-    /// <summary>The object of that name, active or not, preferring an active one.</summary>
-    public static GameObject Get(string name) => Engine.Objects.Where(g => g.name == name).OrderBy(g => !g.activeInHierarchy).First();
+    public static GameObject Get(string name) => Host.Named(name);
 
     public static bool Shown(string name) => Get(name).activeSelf;
 }
