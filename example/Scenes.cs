@@ -148,22 +148,17 @@ public static class Scenes
         tissue.TattooDrawButton = main.Button;
         tissue.Pbar = pbar;
         tissue.SprayPoint = foam;
-        var sprayPoint = Box(Obj("SprayPoint", y: 1, active: false)).gameObject;
-        GameObject Spray(string name)
-        {
-            var spray = Tool(name, 7, -3.69f, false, "Mist").AddComponent<SprayScript>();
-            spray.transform.GetChild(0).gameObject.SetActive(false);
-            spray.StarPart = main.StarPart;
-            spray.Tissue = tissue.gameObject;
-            spray.SprayPoint = sprayPoint;
-            spray.SprayEffect = foam;
-            return spray.gameObject;
-        }
-        tissue.SprayBottel = Spray("SprayBottel2");
+        var spray = Tool("SprayBottel", 7, -3.69f, false, "Mist").AddComponent<SprayScript>();
+        spray.transform.GetChild(0).gameObject.SetActive(false);
+        spray.StarPart = main.StarPart;
+        spray.Tissue = tissue.gameObject;
+        spray.SprayPoint = Box(Obj("SprayPoint", y: 1, active: false)).gameObject;
+        spray.SprayEffect = foam;
+        tissue.SprayBottel = spray.gameObject;
 
         var injection = Tool("Injection", 7, -4, false, "Needle", "Plunger", "PlungerHead").AddComponent<InjectionScript>();
         injection.StarPart = main.StarPart;
-        injection.SprayBottel = Spray("SprayBottel");
+        injection.SprayBottel = spray.gameObject;
         injection.InjectionPoint = Box(Obj("InjectionPoint", y: 1, active: false)).gameObject;
 
         var cottonObject = Tool("Cotton", 0, -4, true, "CottonTarget", "CottonStain");

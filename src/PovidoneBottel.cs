@@ -91,6 +91,7 @@ public class PovidoneBottel : MonoBehaviour
     {
         this.gameObject.GetComponent<AudioSource>().enabled = false;
         CottonPointer.SetActive(false);
+        Cotton.transform.GetChild(1).gameObject.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 1f);
         IsComp = false;
         Cotton.transform.GetChild(0).gameObject.GetComponent<BoxCollider>().enabled = false;
         Cotton.GetComponent<BoxCollider>().enabled = true;

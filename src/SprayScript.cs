@@ -102,5 +102,7 @@ public class SprayScript : MonoBehaviour
         iTween.MoveTo(Tissue, iTween.Hash("x", -0.01f, "time", 0.7f, "easetype", iTween.EaseType.linear));
         GameManager.Instance.IsDragging = false;
         GameManager.Instance.isUp = false;
+        IsDone = false;
+        isDragging = false;
     }
 }

@@ -37,9 +37,9 @@ public class CleaningTests
         Assert.Equal(1f, Session.Get("SprayEffect").GetComponent<tk2dSprite>().color.a);
         Assert.Equal(-0.01f, At("Tissue").x, 2);
         game.Do("drag Tissue 0 1 210", "wait 1.5");
-        Assert.Equal(0f, At("SprayBottel2").x);
+        Assert.Equal(0f, At("SprayBottel").x);
         Assert.False(Session.Shown("TattooDrawButton"));
-        game.Do("drag SprayBottel2 0 1", "wait 6.5", "drag Tissue 0 1 210", "wait 1");
+        game.Do("drag SprayBottel 0 1", "wait 6.5", "drag Tissue 0 1 210", "wait 1");
         Assert.True(Session.Shown("TattooDrawButton"));
         Assert.False(Session.Shown("SprayEffect"));
     }
