@@ -82,7 +82,7 @@ public class RALNELOR : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = FindObjectOfType<RALNELOR>() as RALNELOR;
+                instance = FindObjectOfType<RALNELOR>();
                 if (instance && instance.gameObject)
                 {
                     DontDestroyOnLoad(instance.gameObject);
@@ -709,9 +709,7 @@ public class RALNELOR : MonoBehaviour
     /// </summary>
     public int getRateUsFrequency()
     {
-        int getValue = RemoteSettings.GetInt("ShowRateUsAfterTimes", 4);
-
-        return getValue;
+        return RemoteSettings.GetInt("ShowRateUsAfterTimes", 4);
     }
 
     /// <summary>
@@ -745,8 +743,7 @@ public class RALNELOR : MonoBehaviour
 
     public string ShowRateUs()
     {
-        string marketURL = string.Empty;
-        marketURL = "market://details?id=" + bundleIdentifier;
+        string marketURL = "market://details?id=" + bundleIdentifier;
 
         LogEvent("RateUsBtnPressed");
 
