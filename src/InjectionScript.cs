@@ -68,7 +68,7 @@ public class InjectionScript : MonoBehaviour
             iTween.MoveTo(gameObject.transform.GetChild(2).gameObject, iTween.Hash("x", -0.0165f, "y", -0.42f, "time", 1f, "easetype", iTween.EaseType.linear, "islocal", true));
             // When the plunger child reaches y scale 0, iTween calls onComplete on this object;
             // the name must match that method exactly.
-            iTween.ScaleTo(gameObject.transform.GetChild(1).gameObject, iTween.Hash("y", -0f, "time", 1f, "easetype", iTween.EaseType.linear, "oncomplete", "onComplete", "oncompletetarget", this.gameObject));
+            iTween.ScaleTo(gameObject.transform.GetChild(1).gameObject, iTween.Hash("y", 0f, "time", 1f, "easetype", iTween.EaseType.linear, "oncomplete", "onComplete", "oncompletetarget", this.gameObject));
             gameObject.GetComponent<AudioSource>().enabled = true;
         }
     }
@@ -89,6 +89,6 @@ public class InjectionScript : MonoBehaviour
         StarPart.SetActive(true);
         iTween.MoveTo(gameObject, iTween.Hash("x", -7f, "time", .7f, "easetype", iTween.EaseType.linear));
         SprayBottel.SetActive(true);
-        iTween.MoveTo(SprayBottel, iTween.Hash("x", -0f, "time", .7f, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(SprayBottel, iTween.Hash("x", 0f, "time", .7f, "easetype", iTween.EaseType.linear));
     }
 }
