@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 19 and 20: the ads helper with its custom fallbacks, and Share on Facebook.</summary>
+/// <summary>The ads helper with its custom fallbacks, and Share on Facebook.</summary>
 public class AdsTests
 {
     /// <summary>Past the start, with the startup interstitial shown and every ad loaded again.</summary>

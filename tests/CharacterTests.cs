@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Jobs 7 to 10: the character screen, its unlocks and its navigation.</summary>
+/// <summary>The character screen, its unlocks and its navigation.</summary>
 public class CharacterTests
 {
     static Session OnCharacterScreen(System.Action beforeStart = null)

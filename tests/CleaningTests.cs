@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Jobs 14 to 18: skin preparation, tattoo choice, tattoo machine, photo and done.</summary>
+/// <summary>Skin preparation, tattoo choice, tattoo machine, photo and done.</summary>
 public class CleaningTests
 {
     /// <summary>In the cleaning scene with the girl's part 1 or the first boy's part 2.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5, 21 and 22: start, main menu, store panel, swing, restore.</summary>
+/// <summary>Start, main menu, store panel, swing, restore.</summary>
 public class MainMenuTests
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 to 13: the body-part screen, its video unlocks and its navigation.</summary>
+/// <summary>The body-part screen, its video unlocks and its navigation.</summary>
 public class PartsTests
 {
     /// <summary>On the parts screen with the character picked; characters 2 and 3 are saved as

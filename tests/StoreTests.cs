@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Job 6: store purchases, and where a paid one shows.</summary>
+/// <summary>Store purchases, and where a paid one shows.</summary>
 public class StoreTests
 {
     [Fact]
